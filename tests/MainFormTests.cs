@@ -34,6 +34,7 @@ public class MainFormTests
         button.PerformClick();
         Assert.Equal("Start", button.Text);
         Assert.False(DbOpen());
+        // Started again: closing the window must stop it.
         button.PerformClick();
         form.Close();
         Assert.False(DbOpen());
